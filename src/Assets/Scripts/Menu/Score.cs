@@ -27,7 +27,7 @@ public class Score : MonoBehaviour
     }
     public int getLevelHasBeenCompleted(int Level)
     {
-        return PlayerPrefs.GetInt("levelcompleted" + Level);
+        return PlayerPrefs.GetInt("levelcompleted");
     }
     public float getRecordTime(int Level)
     {
