@@ -8,5 +8,7 @@ public class FixateScreen : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        GetComponent<Camera>().orthographicSize = orthographicSize;
+        GetComponent<Camera>().aspect = aspect;
     }
 }
