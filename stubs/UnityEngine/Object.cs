@@ -62,8 +62,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value)
         {
-            foreach (Component c in components.ToArray())
-                c.GetType().GetMethod(methodName, Engine.Flags)?.Invoke(c, new[] { value });
+            foreach (Component c in components.ToArray()) Engine.Call(c, methodName, value);
         }
     }
 
