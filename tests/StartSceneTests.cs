@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -233,7 +235,9 @@ public class StartSceneTests
         coins.compareTimes();
         Assert.Equal(3, PlayerPrefs.GetInt("coins"));
         Assert.Equal("3", total.text);
-        Assert.NotEqual("00:00", coins.timeWhenCoinsWereAddedLast);
+        // saved with its date and 24-hour clock, so that it reads back as now, past noon and midnight too
+        DateTime saved = DateTime.Parse(coins.timeWhenCoinsWereAddedLast, null, DateTimeStyles.NoCurrentDateDefault);
+        Assert.Equal(DateTime.Now, saved, TimeSpan.FromMinutes(1));
         Assert.Equal(coins.timeWhenCoinsWereAddedLast, PlayerPrefs.GetString("timeWhenCoinsWereAddedLast"));
 
         coins.timeWhenCoinsWereAddedLast = "00:00";
@@ -257,5 +261,7 @@ public class StartSceneTests
         score.setLevelHasBeenCompleted(true, 4);
         Assert.Equal(4, PlayerPrefs.GetInt("levelcompleted"));
         Assert.Equal(4, score.getLevelHasBeenCompleted(4));
+        score.setLevelHasBeenCompleted(true, 2);
+        Assert.Equal(4, score.getLevelHasBeenCompleted(2));
     }
 }

@@ -11,7 +11,8 @@ public class Score : MonoBehaviour
     }
     public void setLevelHasBeenCompleted(bool _completion,int Level)
     {
-        PlayerPrefs.SetInt("levelcompleted", Level);
+        if (!_completion || Level > PlayerPrefs.GetInt("levelcompleted"))
+            PlayerPrefs.SetInt("levelcompleted", Level);
     }
     public void setRecordTime(float _recordTime,int Level)
     {

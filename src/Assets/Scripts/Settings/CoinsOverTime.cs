@@ -15,14 +15,14 @@ public class CoinsOverTime : MonoBehaviour {
 
         if (PlayerPrefs.GetInt("firstTimeSettingTime") == 0)
         {
-            timeNow = System.DateTime.Now.ToString("hh:mm");
-            timeWhenCoinsWereAddedLast = System.DateTime.Now.ToString("hh:mm");
+            timeNow = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm");
+            timeWhenCoinsWereAddedLast = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm");
             PlayerPrefs.SetString("timeWhenCoinsWereAddedLast",timeWhenCoinsWereAddedLast);
             PlayerPrefs.SetString(timeNow, timeNow);
             PlayerPrefs.SetInt("firstTimeSettingTime",1);
         }
         timeWhenCoinsWereAddedLast = PlayerPrefs.GetString("timeWhenCoinsWereAddedLast");
-        timeNow = System.DateTime.Now.ToString("hh:mm");
+        timeNow = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm");
         StartCoroutine("timer");
     }
 
@@ -51,7 +51,7 @@ public class CoinsOverTime : MonoBehaviour {
     }
     public void settimeWhenCoinsWereAddedLast()
     {
-        timeWhenCoinsWereAddedLast = System.DateTime.Now.ToString("hh:mm");
+        timeWhenCoinsWereAddedLast = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm");
         PlayerPrefs.SetString("timeWhenCoinsWereAddedLast", timeWhenCoinsWereAddedLast);
     }
     public void compareTimes()
@@ -77,7 +77,7 @@ public class CoinsOverTime : MonoBehaviour {
     IEnumerator timer()
     {
         yield return new WaitForSeconds(1);
-        timeNow = System.DateTime.Now.ToString("hh:mm");
+        timeNow = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm");
         compareTimes();
         print("ComparedTime");
         StartCoroutine("timer");
