@@ -24,11 +24,11 @@ public class SettingsMenu : MonoBehaviour {
     public void setSliderValue()
     {
         slider.value = PlayerPrefs.GetFloat("volume");
-        float volumeEleim = (slider.value * -1 / 40);
-        coloralpha.a = volumeEleim;
+        float volumeAlpha = (slider.value * -1 / 40);
+        coloralpha.a = volumeAlpha;
         volume0.color = coloralpha;
-        volumeEleim = 1-volumeEleim;
-        coloralpha.a = volumeEleim;
+        volumeAlpha = 1-volumeAlpha;
+        coloralpha.a = volumeAlpha;
         volume1.color = coloralpha;
     }
 
@@ -36,11 +36,11 @@ public class SettingsMenu : MonoBehaviour {
     {
         mixer.SetFloat("volume", _volume);
         PlayerPrefs.SetFloat("volume",_volume);
-        float volumeEleim = (slider.value * (-1) / 40);
-        coloralpha.a = volumeEleim;
+        float volumeAlpha = (slider.value * (-1) / 40);
+        coloralpha.a = volumeAlpha;
         volume0.color = coloralpha;
-        volumeEleim = 1 - volumeEleim;
-        coloralpha.a = volumeEleim;
+        volumeAlpha = 1 - volumeAlpha;
+        coloralpha.a = volumeAlpha;
         volume1.color = coloralpha;
     }
 }
