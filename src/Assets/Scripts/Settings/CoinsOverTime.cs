@@ -56,11 +56,11 @@ public class CoinsOverTime : MonoBehaviour {
     }
     public void compareTimes()
     {
-        DateTime temp1 = DateTime.Parse(timeNow);
-        DateTime temp2 = DateTime.Parse(timeWhenCoinsWereAddedLast);
+        DateTime now = DateTime.Parse(timeNow);
+        DateTime coinsAddedLast = DateTime.Parse(timeWhenCoinsWereAddedLast);
 
         
-            TimeSpan elapsedTime = temp1.Subtract(temp2);
+            TimeSpan elapsedTime = now.Subtract(coinsAddedLast);
             float difference = (float)elapsedTime.TotalMinutes;
             int roundedTime = Mathf.RoundToInt(difference);
         print("roundedtime = "+ roundedTime);
